@@ -37,8 +37,9 @@ public class Host
     }
 
     /// <summary>
-    /// One action, then one frame: a method of the scene's UI script (a button click), "key NAME", "touch TAG" (the
-    /// enabled truck enters that object's trigger), "speed N" (the truck's speed) or "wait S" (S seconds of frames).
+    /// One action, then one frame: a public method of the scene's UI script that takes nothing (a button click),
+    /// "key NAME", "touch TAG" (the enabled truck enters that object's trigger), "speed N" (the truck's speed) or
+    /// "wait S" (S seconds of frames).
     /// </summary>
     public void Do(string line)
     {
@@ -65,7 +66,7 @@ public class Host
                 Engine.Frame();
             }
         }
-        else if (screen && screen.GetType().GetMethod(line, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) != null)
+        else if (screen && screen.GetType().GetMethod(line, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)?.GetParameters().Length == 0)
         {
             screen.gameObject.SendMessage(line);
         }
@@ -74,7 +75,12 @@ public class Host
             Console.WriteLine("Nothing done for: " + line);
         }
         Step();
-        Input.pressed = KeyCode.None;
+        // After a key, one more frame with it released, so that the screen shows what follows the key.
+        if (Input.pressed != KeyCode.None)
+        {
+            Input.pressed = KeyCode.None;
+            Engine.Frame();
+        }
     }
 
     public string Screen()

@@ -341,17 +341,20 @@ namespace UnityEngine
             return GameObject.all.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.started == started).ToList();
         }
 
+        // Behaviours enabled by a Start are started too, before the frame's updates, as Unity does.
         static void StartNew()
         {
-            List<MonoBehaviour> fresh = Behaviours(false);
-            foreach (MonoBehaviour b in fresh)
+            for (List<MonoBehaviour> fresh = Behaviours(false); fresh.Count > 0; fresh = Behaviours(false))
             {
-                b.started = true;
-                b.Call("Awake", null);
-            }
-            foreach (MonoBehaviour b in fresh)
-            {
-                b.Call("Start", null);
+                foreach (MonoBehaviour b in fresh)
+                {
+                    b.started = true;
+                    b.Call("Awake", null);
+                }
+                foreach (MonoBehaviour b in fresh)
+                {
+                    b.Call("Start", null);
+                }
             }
         }
 

@@ -61,8 +61,8 @@ public class LevelTests : Play
     [Fact]
     public void PetrolNeverFillsAboveTheFullTank()
     {
-        Do("Play", "BtnOk", "touch Petrol");
-        Assert.Equal(24.9f, host.fuel.value, 0.01f);
+        Do("Play", "touch Petrol");
+        Assert.Equal(25, host.fuel.value);
     }
 
     [Fact]

@@ -23,6 +23,7 @@ public class VehicleSelectionTests : Play
         Do("key RightArrow");
         Assert.Equal(2, Shown());
         Assert.Equal(2, Saved("SelectedTruck"));
+        Assert.Equal("100", host.selection.price.text);
         Do("key LeftArrow", "Show_Previous");
         Assert.Equal(0, Shown());
         Assert.Equal("Free", host.selection.price.text);
