@@ -377,14 +377,13 @@ namespace UnityEngine.UI
 
     public class Slider : Component
     {
-        public float minValue;
         public float maxValue = 1;
         float current;
 
         public float value
         {
             get { return current; }
-            set { current = Math.Max(minValue, Math.Min(maxValue, value)); }
+            set { current = Math.Max(0, Math.Min(maxValue, value)); }
         }
     }
 }
