@@ -37,9 +37,10 @@ public class Host
     }
 
     /// <summary>
-    /// One action, then one frame (a key by one more with the key released): a public method of the scene's UI
-    /// script that takes nothing (a button click), "key NAME", "touch TAG" (the enabled truck enters that object's
-    /// trigger), "speed N" (the truck's speed) or "wait S" (S seconds of frames).
+    /// One action, then one frame (a key by one more with the key released, a scene load by the new scene's first
+    /// frame): a public method of the scene's UI script that takes nothing (a button click), "key NAME", "touch TAG"
+    /// (the enabled truck enters that object's trigger), "speed N" (the truck's speed) or "wait S" (S seconds of
+    /// frames).
     /// </summary>
     public void Do(string line)
     {
