@@ -56,7 +56,8 @@ public class CoinCollect : MonoBehaviour {
 
             
             audioSource.PlayOneShot(clip2);
-            Destroy(b);
+            // The can goes once the tween has run: its 0.05 s delay and iTween's default 1 s move.
+            Destroy(b, 1.05f);
             Instantiate(petrolAnimation);
             // Each can adds 15 units to the fuel gauge.
             GameObject.FindGameObjectWithTag("slider").GetComponent<Petrol>().AddPetrol();

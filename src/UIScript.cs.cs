@@ -108,6 +108,8 @@ public class UIScript : MonoBehaviour
     }
     public void Btn_MainMenu()
     {
+        Time.timeScale = 1;
+        AudioListener.volume = 1;
         loading.SetActive(true);
         Application.LoadLevel(1);
     }
@@ -166,6 +168,8 @@ public class UIScript : MonoBehaviour
     }
     public void BtnLevels()
     {
+        Time.timeScale = 1;
+        AudioListener.volume = 1;
         loading.SetActive(true);
         Application.LoadLevel(2); 
     }

@@ -25,6 +25,21 @@ namespace UnityEngine
             Engine.doomed.Add(o);
         }
 
+        // Goes once t seconds of game time have passed.
+        public static void Destroy(Object o, float t)
+        {
+            Engine.coroutines.Add(DestroyLater(o, t));
+        }
+
+        static IEnumerator DestroyLater(Object o, float t)
+        {
+            while ((t -= Time.deltaTime) > 0)
+            {
+                yield return null;
+            }
+            Destroy(o);
+        }
+
         public static void DestroyObject(Object o)
         {
             Destroy(o);

@@ -54,6 +54,7 @@ public class LevelTests : Play
         Assert.Equal(24.8f, host.fuel.value, 0.01f);
         Assert.Contains("Sound: petrol sound", log.ToString());
         Assert.Equal(GameObject.FindWithTag("Petroltarget").transform.position, can.transform.position);
+        Do("wait 1");
         Assert.False(can);
         Assert.Contains(GameObject.all, g => g.name == "Petrol animation(Clone)");
     }
@@ -152,11 +153,15 @@ public class LevelTests : Play
         Assert.Equal(1, AudioListener.volume);
         Do("Btn_Next");
         Assert.Equal(4, Application.loadedLevel);
-        Do("BtnLevels");
+        Do("BtnOk", "Btn_Paused", "BtnLevels");
         Assert.NotNull(host.selection);
-        Do("Play", "Btn_MainMenu");
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(1, AudioListener.volume);
+        Do("Play", "BtnOk", "touch Damaged", "Btn_MainMenu");
         Assert.Equal(1, Application.loadedLevel);
         Assert.True(host.ended);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(1, AudioListener.volume);
     }
 
     [Fact]
